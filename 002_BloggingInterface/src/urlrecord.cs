@@ -86,7 +86,6 @@ namespace Blogging_Interface
         // Parse Variabels
         string urlfilter;
         TextWriter txtwriter;
-        frm_login flogin = new frm_login();
         string fun_body;
         string fun_title;
         MIL.Html.HtmlDocument mDocument = null;
