@@ -846,8 +846,8 @@ namespace Blogging_Interface
 		
 		/// <summary>
 		/// Loads the selected project file and overwrites page count, interval, body type, proxy
-		/// flag, address and port, and unique tags, then saves. Decimal values are written as text,
-		/// so 5 becomes "5".
+		/// flag, address and port, and unique tags, then saves. The page count and the interval are
+		/// written as their boxes show them.
 		/// </summary>
 		private void proxySetting_save()
 		{
@@ -871,10 +871,10 @@ namespace Blogging_Interface
 
 				XmlNode accountsetting=blogsystem.ChildNodes[2];
 				XmlNode noofpage=accountsetting.ChildNodes[0];
-				noofpage.InnerText =cmbox_noofpages.Value.ToString();
+				noofpage.InnerText =cmbox_noofpages.Text;
 			
 				XmlNode timeinterval=accountsetting.ChildNodes[1];
-				timeinterval.InnerText =cmbox_timeinterval.Value.ToString();
+				timeinterval.InnerText =cmbox_timeinterval.Text;
 			
 
 				XmlNode body=blogsystem.ChildNodes[3];

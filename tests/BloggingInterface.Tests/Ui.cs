@@ -41,7 +41,12 @@ namespace Blogging_Interface.Tests
 		public static void Choose(Control form, string combo, string item)
 		{
 			ComboBox box = Get<ComboBox>(form, combo);
-			box.SelectedIndex = box.Items.IndexOf(item);
+			int index = box.Items.IndexOf(item);
+			Assert.True(index >= 0, item + " is not offered");
+			if (box.SelectedIndex != index)
+				box.SelectedIndex = index;
+			else // picking the item already shown raises the event again, as the drop-down does
+				typeof(ComboBox).GetMethod("OnSelectedIndexChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
 			Application.DoEvents();
 		}
 
