@@ -65,26 +65,83 @@ namespace Blogging_Interface.Tests
 			}
 		}
 
-		/// <summary>Runs an action and returns the texts of the message boxes it showed, each answered with OK.</summary>
-		public static List<string> Messages(Action action)
+		/// <summary>Runs an action and hands each window that opens meanwhile to answer.</summary>
+		static void WhileOpen(Action<Form> answer, Action action)
 		{
-			List<string> texts = new List<string>();
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
 				foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-				{
-					FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					if (text == null)
-						continue;
-					texts.Add((string)text.GetValue(open));
-					open.DialogResult = DialogResult.OK;
-				}
+					answer(open);
 			};
 			timer.Start();
 			try { action(); }
 			finally { timer.Stop(); timer.Dispose(); }
+		}
+
+		static object Field(object owner, string name)
+		{
+			for (Type type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+				if (field != null)
+					return field.GetValue(owner);
+			}
+			return null;
+		}
+
+		/// <summary>Runs an action and returns the texts of the message boxes it showed, each answered with OK.</summary>
+		public static List<string> Messages(Action action)
+		{
+			List<string> texts = new List<string>();
+			WhileOpen(open =>
+			{
+				string text = Field(open, "msgbox_text") as string;
+				if (text == null)
+					return;
+				texts.Add(text);
+				open.DialogResult = DialogResult.OK;
+			}, action);
 			return texts;
+		}
+
+		/// <summary>Runs an action, answering the file dialog it opens with a path typed into it.</summary>
+		public static void PickFile(string path, Action action)
+		{
+			WhileOpen(open =>
+			{
+				FileDialog dialog = Field(open, "owner") as FileDialog;
+				if (dialog == null)
+					return;
+				((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
+				((Button)Field(dialog, "openSaveButton")).PerformClick();
+			}, action);
+		}
+
+		/// <summary>Pumps the window's events until the condition holds.</summary>
+		public static void WaitFor(Func<bool> condition, int seconds = 60)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (!condition())
+			{
+				Assert.True(DateTime.Now < end, "timed out waiting");
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+		}
+
+		/// <summary>Opens a project's "Blog and Ping" window through the Open Project window.</summary>
+		public static urlrecord OpenWindow(string name)
+		{
+			OpenProject open = Show(new OpenProject());
+			Choose(open, "cmb_openpro", name);
+			Click(open, "bttn_open");
+			return Application.OpenForms.OfType<urlrecord>().Single(f => Get<Label>(f, "lblPrjName").Text == name);
+		}
+
+		public static string[][] Rows(urlrecord window)
+		{
+			return window.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
 		}
 
 		/// <summary>Creates a project through the New Project window, as a user would.</summary>
