@@ -529,13 +529,13 @@ namespace Blogging_Interface
 
             if (gfirstLevel.InnerText == "blogger")
             {
-                Thread blogThr = new Thread(new ThreadStart(blogger_posting));
-                blogThr.Start();
+                thrBlogger = new Thread(new ThreadStart(blogger_posting));
+                thrBlogger.Start();
             }
             else
             {
-                Thread pressThr = new Thread(new ThreadStart(wordpress_posting));
-                pressThr.Start();
+                thrPress = new Thread(new ThreadStart(wordpress_posting));
+                thrPress.Start();
             }
         }
         #endregion

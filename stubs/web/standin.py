@@ -40,10 +40,11 @@ def record(**fields):
 
 
 def tls_context():
+    # A subject of its own each run, so that Mono finds this run's certificate among those trusted before.
     folder = tempfile.mkdtemp()
     cert, key = os.path.join(folder, "cert.pem"), os.path.join(folder, "key.pem")
     subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "2", "-keyout", key,
-                    "-out", cert, "-subj", "/CN=www.blogger.com", "-addext", "subjectAltName=DNS:www.blogger.com"],
+                    "-out", cert, "-subj", "/O=stand-in %s/CN=www.blogger.com" % secrets.token_hex(4), "-addext", "subjectAltName=DNS:www.blogger.com"],
                    check=True, capture_output=True)
     subprocess.run(["cert-sync", "--user", cert], check=True, capture_output=True)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
