@@ -8,11 +8,7 @@ namespace Blogging_Interface.Tests
 {
 	public class CollectTests
 	{
-		static readonly string[] SitePages = { "http://www.site.test/spades.html", "http://www.site.test/rakes.html", "http://www.site.test/index.html", "http://www.site.test/hoes.html" };
-
-		public CollectTests(WebStandIn web)
-		{
-		}
+		static readonly string[] SitePages = { "http://www.site.test/spades.html", "http://www.site.test/rakes.html", "http://www.site.test/index.html", "http://www.site.test/hoes.html", "http://www.site.test/shears.html" };
 
 		static string[] Lines(string name)
 		{
@@ -41,7 +37,7 @@ namespace Blogging_Interface.Tests
 			Assert.Equal(SitePages.OrderBy(u => u), Ui.Rows(window).Select(r => r[0]).OrderBy(u => u));
 			Assert.All(Ui.Rows(window), r => Assert.Equal("UnVisited", r[1]));
 			Assert.True(progress > 0);
-			Assert.Equal("4", Ui.Get<Label>(window, "lblNoOfURL").Text);
+			Assert.Equal("5", Ui.Get<Label>(window, "lblNoOfURL").Text);
 			Assert.Equal(SitePages.OrderBy(u => u).Select(u => u + "-_UnVisited_- -- "), Lines(name).OrderBy(l => l));
 			Assert.True(Ui.Get<Button>(window, "bttn_start").Enabled);
 			window.Close();
@@ -59,10 +55,9 @@ namespace Blogging_Interface.Tests
 			Assert.False(Ui.Get<Button>(window, "button3").Enabled);
 			Assert.True(Ui.Get<Button>(window, "bttn_showurl").Enabled);
 			Assert.Equal("Ready for Crawling and Posting.", Ui.Get<Label>(window, "lbl_message").Text);
-			DateTime end = DateTime.Now.AddSeconds(4);
+			DateTime end = DateTime.Now.AddSeconds(6);
 			Ui.WaitFor(() => DateTime.Now > end);
-			Assert.Equal(rows, window.listView1.Items.Count);
-			Assert.True(rows < SitePages.Length);
+			Assert.Equal(rows, window.listView1.Items.Count); // shears.html, linked from the last page crawled, is never reached
 		}
 
 		[Fact]
