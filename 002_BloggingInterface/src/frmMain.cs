@@ -145,9 +145,7 @@ namespace Blogging_Interface
 
 		private void mnu_newproject_Click(object sender, System.EventArgs e)
 		{
-			NewProject newpro = new NewProject();
-			newpro.MdiParent = this;
-			newpro.Show();
+			showChild(new NewProject());
 		}
 
 		private void mnu_openproject_Click(object sender, System.EventArgs e)
@@ -159,9 +157,7 @@ namespace Blogging_Interface
 
 		private void mnu_deleteproject_Click(object sender, System.EventArgs e)
 		{
-			Delete deletepro = new Delete();
-			deletepro.MdiParent = this;
-			deletepro.Show();
+			showChild(new Delete());
 		}
 
 		private void mnu_accountsetting_Click(object sender, System.EventArgs e)
