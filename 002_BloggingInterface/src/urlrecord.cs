@@ -1193,12 +1193,14 @@ namespace Blogging_Interface
                                     + strTitle + "&chk_weblogscom=on&chk_blogs=on&chk_technorati=on&chk_feedburner=on&chk_syndic8=on&chk_newsgator=on&chk_feedster=on&chk_myyahoo=on&chk_pubsubcom=on&chk_blogdigger=on&chk_blogrolling=on&chk_blogstreet=on&chk_moreover=on&chk_weblogalot=on&chk_audioweblogs=on&chk_rubhub=on&chk_a2b=on&chk_blogshares=on");
                                 StreamReader sr1_pingomatic = new StreamReader(stream_pingomatic);
                                 String Str1_pingomatic = sr1_pingomatic.ReadToEnd();
+                                sr1_pingomatic.Close();
                             }
                             else
                             {
                                 Stream stream11 = wc1.OpenRead(ping.ChildNodes[cntt].InnerText);
                                 StreamReader sr11 = new StreamReader(stream11);
                                 String Str11 = sr11.ReadToEnd();
+                                sr11.Close();
                             }
                         }
                         listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged";
@@ -1532,6 +1534,7 @@ namespace Blogging_Interface
                             Stream stream1 = wc.OpenRead(service.ChildNodes[cntt].InnerText);
                             StreamReader sr1 = new StreamReader(stream1);
                             String Str1 = sr1.ReadToEnd();
+                            sr1.Close();
                         }
                         listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged";
                     }

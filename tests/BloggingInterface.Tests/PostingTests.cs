@@ -153,6 +153,25 @@ namespace Blogging_Interface.Tests
 		}
 
 		[Fact]
+		public void EveryPingToOneHostGoesOut()
+		{
+			string[] yahoo = Enumerable.Range(1, 3).Select(i => "http://api.my.yahoo.com/rss/ping?u=http://www.blog" + i + ".test/").ToArray();
+			string[] pingomatic = yahoo.Select(u => u.Replace("api.my.yahoo.com/rss/ping", "rpc.pingomatic.com/ping")).ToArray();
+			urlrecord blogger = Ui.OpenWindow(Project("blogger", "description", null, yahoo.Concat(pingomatic).ToArray(), "http://www.site.test/spades.html"));
+			urlrecord wordpress = Ui.OpenWindow(Project("wordpress", "description", null, yahoo, "http://www.site.test/rakes.html"));
+			int pings = Records("ping").Count;
+			Start(blogger);
+			Start(wordpress);
+			WaitPinged(blogger, wordpress);
+			foreach (urlrecord window in new[] { blogger, wordpress })
+			{
+				Assert.Equal("Pinged", Ui.Rows(window)[0][3]);
+				window.Close();
+			}
+			Assert.Equal(9, Records("ping").Count - pings);
+		}
+
+		[Fact]
 		public void EachIntervalPostsTheNextPagesUntilStop()
 		{
 			string[] urls = { "http://www.site.test/spades.html", "http://www.site.test/rakes.html" };
