@@ -631,8 +631,6 @@ namespace Blogging_Interface
             try
             {
             LabelsChange();
-            showThd = new Thread(new ThreadStart(bttn_showurl_code));
-            showThd.Start();
                 button1.Enabled = false;
                 bttn_close.Enabled = false;
                 bttn_delete.Enabled = false;
@@ -640,6 +638,8 @@ namespace Blogging_Interface
                 bttn_start.Enabled = false;
                 timer1.Enabled = false;
                 timer1.Stop();
+            showThd = new Thread(new ThreadStart(bttn_showurl_code));
+            showThd.Start();
             }
             catch (Exception)
             {
@@ -1648,7 +1648,7 @@ namespace Blogging_Interface
                 bttn_delete.Enabled = true;
                 bttn_posted.Enabled = true;
 
-                txtwriter = new StreamWriter(Application.StartupPath + "\\" + flag_openproject + ".txt");
+                txtwriter = new StreamWriter(Application.StartupPath + "\\" + flag_openproject + ".txt", true);
                 listView1.Items.Add(txtbox_website.Text);
                 listView1.Items[listView1.Items.Count - 1].SubItems.Add("UnVisited");
                 listView1.Items[listView1.Items.Count - 1].SubItems.Add(" ");

@@ -74,12 +74,15 @@ namespace Blogging_Interface.Tests
 			Ui.WaitFor(() => window.listView1.Items.Count == 2);
 			Assert.Equal(new[] { new[] { "http://www.a.test/one.html", "UnVisited", " ", " " }, new[] { "http://www.a.test/two.html", "UnVisited", " ", " " } }, Ui.Rows(window));
 			Assert.Equal(new[] { "http://www.a.test/one.html-_UnVisited_- -- ", "http://www.a.test/two.html-_UnVisited_- -- " }, Lines(name));
+			Assert.True(Ui.Get<Button>(window, "bttn_start").Enabled);
 
 			Ui.Get<RadioButton>(window, "radio_website").Checked = true;
 			Ui.Get<TextBox>(window, "txtbox_website").Text = "http://www.a.test/four.html";
 			Ui.Click(window, "bttn_showurl");
-			Ui.WaitFor(() => window.listView1.Items.Count == 3);
+			Ui.WaitFor(() => Ui.Get<Label>(window, "lblNoOfURL").Text == "3");
 			Assert.Equal(new[] { "http://www.a.test/four.html", "UnVisited", " ", " " }, Ui.Rows(window)[2]);
+			Assert.Equal(new[] { "http://www.a.test/one.html-_UnVisited_- -- ", "http://www.a.test/two.html-_UnVisited_- -- ", "http://www.a.test/four.html-_UnVisited_- -- " }, Lines(name));
+			Assert.True(Ui.Get<Button>(window, "bttn_start").Enabled);
 			window.Close();
 			File.Delete(list);
 		}
