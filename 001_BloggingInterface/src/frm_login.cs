@@ -270,10 +270,10 @@ private void frm_login_Load(object sender, System.EventArgs e)
 	XmlNode blogtype = root.ChildNodes.Item(4);
 	this.txtbox_blogid.Text = BlogID.InnerText;
 	this.txtbox_username.Text = Username.InnerText;
-	this.txtbox_password.Text = Password.InnerText;
+	this.txtbox_password.Text = unprotect_password(Password.InnerText);
 	this.txtbox_blogurl.Text = BlogURL.InnerText;
 	this.txtbox_wordusername.Text = wordusername.InnerText;
-	this.txtwordpassword.Text = wordpassword.InnerText;
+	this.txtwordpassword.Text = unprotect_password(wordpassword.InnerText);
 	this.txtbox_wordblogurl.Text = wordblogurl.InnerText;
 	if(blogtype.InnerText == "blogger")
 		this.radio_blogger.Checked = true;
@@ -315,16 +315,42 @@ private void bttn_login_Click(object sender, System.EventArgs e)
 
 	BlogID.InnerText = this.txtbox_blogid.Text ;
 	Username.InnerText = this.txtbox_username.Text;
-	Password.InnerText = this.txtbox_password.Text ;
+	Password.InnerText = protect_password(this.txtbox_password.Text);
 	BlogURL.InnerText = this.txtbox_blogurl.Text;
 	wordusername.InnerText = this.txtbox_wordusername.Text;
-	wordpassword.InnerText = this.txtwordpassword.Text;
+	wordpassword.InnerText = protect_password(this.txtwordpassword.Text);
 	wordblogurl.InnerText = this.txtbox_wordblogurl.Text;
 	if(this.radio_blogger.Checked)
 		blogtype.InnerText = "blogger";
 	else
 		blogtype.InnerText = "wordpress";
 	docXML.Save(Application.StartupPath+"\\blogger.xml");
+}
+
+
+/// <summary>
+/// The account passwords are kept in blogger.xml encrypted for the current user, so that others
+/// with access to the folder can't read them.
+/// </summary>
+public static string protect_password(string password)
+{
+	byte[] data = System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+	return Convert.ToBase64String(data);
+}
+
+
+public static string unprotect_password(string stored)
+{
+	try
+	{
+		byte[] data = System.Security.Cryptography.ProtectedData.Unprotect(Convert.FromBase64String(stored), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+		return System.Text.Encoding.UTF8.GetString(data);
+	}
+	catch (Exception)
+	{
+		// A file saved before the passwords were encrypted holds them as typed.
+		return stored;
+	}
 }
 
 
