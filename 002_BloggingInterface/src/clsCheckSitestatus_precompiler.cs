@@ -589,11 +589,11 @@ namespace Blogging_Interface
 			
 				blogid.InnerText = txtbox_blogid.Text;
 				blogname.InnerText = txtbox_username.Text;
-				blogpwd.InnerText = txtbox_password.Text;
+				blogpwd.InnerText = protect_password(txtbox_password.Text);
 				blogurl.InnerText = txtbox_blogurl.Text;
 
 				wordpressusername.InnerText = txtbox_wordusername.Text;
-				wordpresspwd.InnerText = txtwordpassword.Text;
+				wordpresspwd.InnerText = protect_password(txtwordpassword.Text);
 				wordpressurl.InnerText = txtbox_wordblogurl.Text;
 			
 				if (radio_blogger.Checked == true)
@@ -603,6 +603,30 @@ namespace Blogging_Interface
 				x.Save(System.Windows.Forms.Application.StartupPath + "\\"+cmb_accountsetting.Text+".xml");
 
 				this.Close();
+			}
+		}
+
+		/// <summary>
+		/// The account passwords are kept in the project file encrypted for the current user, so
+		/// that others with access to the folder can't read them.
+		/// </summary>
+		public static string protect_password(string password)
+		{
+			byte[] data = System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(password), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+			return System.Convert.ToBase64String(data);
+		}
+
+		public static string unprotect_password(string stored)
+		{
+			try
+			{
+				byte[] data = System.Security.Cryptography.ProtectedData.Unprotect(System.Convert.FromBase64String(stored), null, System.Security.Cryptography.DataProtectionScope.CurrentUser);
+				return System.Text.Encoding.UTF8.GetString(data);
+			}
+			catch (System.Exception)
+			{
+				// A file saved before the passwords were encrypted holds them as typed.
+				return stored;
 			}
 		}
 
@@ -659,11 +683,11 @@ namespace Blogging_Interface
 
 			txtbox_blogid.Text = blogid.InnerText;
 			txtbox_username.Text = blogname.InnerText;
-			txtbox_password.Text = blogpwd.InnerText;
+			txtbox_password.Text = unprotect_password(blogpwd.InnerText);
 			txtbox_blogurl.Text = blogurl.InnerText;
 
 			txtbox_wordusername.Text = wordpressusername.InnerText;
-			txtwordpassword.Text = wordpresspwd.InnerText;
+			txtwordpassword.Text = unprotect_password(wordpresspwd.InnerText);
 			txtbox_wordblogurl.Text =wordpressurl.InnerText ;
 
 			if(defaultnode.InnerText == "blogger")

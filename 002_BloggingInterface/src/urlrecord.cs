@@ -991,7 +991,7 @@ namespace Blogging_Interface
                         request.ContentType = "application/x-www-form-urlencoded";
                         request.CookieContainer = cookieContainer;
                         string parameters = "username=" + System.Web.HttpUtility.UrlEncode(firstLevel2.InnerText) +
-                                         "&" + "password=" + System.Web.HttpUtility.UrlEncode(firstLevel3.InnerText);
+                                         "&" + "password=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(firstLevel3.InnerText));
                         request.Method = "POST";
                         if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
                         {
@@ -1413,7 +1413,7 @@ namespace Blogging_Interface
                             request.ContentType = "application/x-www-form-urlencoded";
                             request.CookieContainer = cookieContainer;
                             string parameters = "log=" + System.Web.HttpUtility.UrlEncode(linkUrl.InnerText)
-                             + "&pwd=" + System.Web.HttpUtility.UrlEncode(linkTxt.InnerText) + "&submit=Login+%C2%BB&redirect_to=wp-admin%2F";
+                             + "&pwd=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(linkTxt.InnerText)) + "&submit=Login+%C2%BB&redirect_to=wp-admin%2F";
                             request.Method = "POST";
                             if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
                             {

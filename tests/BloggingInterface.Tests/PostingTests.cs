@@ -22,8 +22,8 @@ namespace Blogging_Interface.Tests
 		{
 			string name = Ui.NewProject(system);
 			XmlNode root = Ui.ProjectRoot(name);
-			string[] blogger = { name, WebStandIn.BloggerAccount.Split(':')[0], password ?? WebStandIn.BloggerAccount.Split(':')[1], "http://myblog.blogspot.test/" };
-			string[] wordpress = { WebStandIn.WordPressAccount.Split(':')[0], password ?? WebStandIn.WordPressAccount.Split(':')[1], "http://www." + name + ".test/" };
+			string[] blogger = { name, WebStandIn.BloggerAccount.Split(':')[0], frm_login.protect_password(password ?? WebStandIn.BloggerAccount.Split(':')[1]), "http://myblog.blogspot.test/" };
+			string[] wordpress = { WebStandIn.WordPressAccount.Split(':')[0], frm_login.protect_password(password ?? WebStandIn.WordPressAccount.Split(':')[1]), "http://www." + name + ".test/" };
 			for (int i = 0; i < blogger.Length; i++)
 				root.ChildNodes[0].ChildNodes[i].InnerText = blogger[i];
 			for (int i = 0; i < wordpress.Length; i++)

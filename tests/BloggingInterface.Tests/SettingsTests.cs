@@ -37,8 +37,9 @@ namespace Blogging_Interface.Tests
 			Assert.True(form.IsDisposed);
 
 			XmlNode root = Ui.ProjectRoot(first);
-			Assert.Equal(new[] { "42", "blogger user", "secret", "http://myblog.blogspot.test/" }, root.ChildNodes[0].ChildNodes.Cast<XmlNode>().Select(n => n.InnerText));
-			Assert.Equal(new[] { "wp", "wp secret", "http://www.myblog.test/" }, root.ChildNodes[1].ChildNodes.Cast<XmlNode>().Select(n => n.InnerText));
+			Assert.Equal(new[] { "42", "blogger user", "http://myblog.blogspot.test/" }, root.ChildNodes[0].ChildNodes.Cast<XmlNode>().Where((n, i) => i != 2).Select(n => n.InnerText));
+			Assert.Equal(new[] { "wp", "http://www.myblog.test/" }, root.ChildNodes[1].ChildNodes.Cast<XmlNode>().Where((n, i) => i != 1).Select(n => n.InnerText));
+			Assert.DoesNotContain("secret", root.OuterXml); // the passwords are not kept as typed
 			Assert.Equal("wordpress", root.ChildNodes[4].InnerText);
 
 			form = Ui.Show(new frm_login());
@@ -47,6 +48,7 @@ namespace Blogging_Interface.Tests
 			Assert.True(Ui.Get<RadioButton>(form, "radio_blogger").Checked);
 			Ui.Choose(form, "cmb_accountsetting", first);
 			Assert.Equal("blogger user", form.txtbox_username.Text);
+			Assert.Equal(new[] { "secret", "wp secret" }, new[] { form.txtbox_password.Text, form.txtwordpassword.Text });
 			Assert.Equal("http://www.myblog.test/", form.txtbox_wordblogurl.Text);
 			Assert.True(Ui.Get<RadioButton>(form, "radio_wordpress").Checked);
 			form.Close();
