@@ -570,7 +570,7 @@ namespace Blogging_Interface
 
 		private void bttn_login_Click(object sender, System.EventArgs e)
 		{
-			if(cmb_accountsetting.Text == "Select the Project")MessageBox.Show("Select the project first");
+			if(cmb_accountsetting.Text == "Select the Project" || !System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\"+cmb_accountsetting.Text+".xml"))MessageBox.Show("Select the project first");
 			else
 			{
 				System.Xml.XmlDocument x = new System.Xml.XmlDocument();

@@ -586,8 +586,9 @@ namespace Blogging_Interface
 			if(this.tabControl1.SelectedTab.Name=="tabPage_ping")
 			{
 			
-				// The combo's placeholder text is what marks "no project chosen".
-				if(cmb_pagesetting.Text=="Select the Project")
+				// The combo's placeholder text, or a name with no project file, is what marks "no
+				// project chosen".
+				if(cmb_pagesetting.Text=="Select the Project" || !System.IO.File.Exists(Application.StartupPath + "\\"+cmb_pagesetting.Text+".xml"))
 				{
 					MessageBox.Show("Select the project first");
 				}
@@ -728,7 +729,7 @@ namespace Blogging_Interface
 		/// </summary>
 		private  void writeToxml()
 		{
-			if(cmb_pagesetting.Text =="Select the Project")
+			if(cmb_pagesetting.Text =="Select the Project" || !System.IO.File.Exists(Application.StartupPath + "\\"+cmb_pagesetting.Text+".xml"))
 			{
 				MessageBox.Show("Select the project first");
 			}
@@ -851,7 +852,7 @@ namespace Blogging_Interface
 		/// </summary>
 		private void proxySetting_save()
 		{
-			if(cmb_pagesetting.Text =="Select the Project")
+			if(cmb_pagesetting.Text =="Select the Project" || !System.IO.File.Exists(Application.StartupPath + "\\"+cmb_pagesetting.Text+".xml"))
 			{
 				MessageBox.Show("Select the project first");
 			}

@@ -59,6 +59,8 @@ namespace Blogging_Interface.Tests
 		{
 			frm_login form = Ui.Show(new frm_login());
 			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Click(form, "bttn_login")));
+			Ui.Get<ComboBox>(form, "cmb_accountsetting").Text = "no such project";
+			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Click(form, "bttn_login")));
 			Assert.False(form.IsDisposed);
 			form.Close();
 		}
@@ -186,6 +188,11 @@ namespace Blogging_Interface.Tests
 			frm_accountsetting form = Ui.Show(new frm_accountsetting());
 			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 1));
 			Assert.Equal(new[] { "Select any search engine to Ping first." }, Ui.Messages(() => Ui.Click(form, "button1")));
+			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Click(form, "bttn_submit")));
+			Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 0;
+			Ui.Get<ComboBox>(form, "cmb_pagesetting").Text = "no such project";
+			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Click(form, "bttn_save")));
+			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 1));
 			Assert.Equal(new[] { "Select the project first" }, Ui.Messages(() => Ui.Click(form, "bttn_submit")));
 			form.Close();
 		}
