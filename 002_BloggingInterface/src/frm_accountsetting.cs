@@ -685,11 +685,11 @@ namespace Blogging_Interface
 		private void button1_Click(object sender, System.EventArgs e)
 		{
 			string urlstring;
-			// Add needs an existing row because choosing an engine appends a bare prefix row. Add
-			// replaces the last row, whatever it holds, with the prefix plus txtbox_url. Example:
-			// the list ends with prefix P, the user types "myblog" and clicks Add, and the row
-			// becomes P + "myblog".
-			if(listView_ping.Items.Count>0)
+			// Add needs a bare prefix row at the end, which choosing an engine appends. Add
+			// replaces that row with the prefix plus txtbox_url. Example: the list ends with
+			// prefix P, the user types "myblog" and clicks Add, and the row becomes P + "myblog".
+			// A completed address at the end is kept, and the user is asked to choose an engine.
+			if(listView_ping.Items.Count>0 && listView_ping.Items[listView_ping.Items.Count-1].Text.EndsWith("?u="))
 			{
 				if(cmb_searcheng.Text=="Yahoo")
 				{

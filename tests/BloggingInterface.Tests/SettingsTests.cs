@@ -144,6 +144,9 @@ namespace Blogging_Interface.Tests
 			Assert.Equal(new[] { "http://rpc.pingomatic.com/ping?u=http://www.myblog.test/", "http://api.my.yahoo.com/rss/ping?u=http://www.myblog.test/" }, Rows(form));
 			Ui.Click(form, "bttn_submit");
 			Assert.Equal(Rows(form), Ui.ProjectRoot(name).ChildNodes[5].ChildNodes.Cast<XmlNode>().Select(n => n.InnerText));
+			string[] saved = Rows(form);
+			Assert.Equal(new[] { "Select any search engine to Ping first." }, Ui.Messages(() => Ui.Click(form, "button1")));
+			Assert.Equal(saved, Rows(form));
 
 			Ui.Get<ListView>(form, "listView_ping").Items[0].Selected = true;
 			Ui.Click(form, "bttn_delete");
