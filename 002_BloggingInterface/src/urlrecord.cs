@@ -522,6 +522,9 @@ namespace Blogging_Interface
 
         private void timer_code()
         {
+            // A run still posting keeps currentpointer to itself; the next tick starts the next run.
+            if ((thrBlogger != null && thrBlogger.IsAlive) || (thrPress != null && thrPress.IsAlive))
+                return;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
             XmlNode groot = xmlDoc.FirstChild;
@@ -711,6 +714,9 @@ namespace Blogging_Interface
 
             if ( listView1.Items.Count > 0)
             {
+                // A second Start while a run is posting leaves that run to post its pages alone.
+                if ((thrBlogger != null && thrBlogger.IsAlive) || (thrPress != null && thrPress.IsAlive))
+                    return;
 
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
@@ -824,7 +830,8 @@ namespace Blogging_Interface
             XmlDocument xmlDoc = new XmlDocument();
 
             xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
-            bttn_close.Enabled = true;
+            // This run is a thread of its own: it changes the window's controls on the window's thread.
+            Invoke((MethodInvoker)delegate { bttn_close.Enabled = true; });
             XmlNode root = xmlDoc.FirstChild;
             XmlNode firstLevel = root.ChildNodes[0];
             XmlNode firstLevel1 = firstLevel.ChildNodes[0];
@@ -857,6 +864,8 @@ namespace Blogging_Interface
                         break;
                     }
                 }
+                // With no page left UnVisited, i is past the last row, so no page is posted again.
+                currentpointer = i;
 
                 for (int cnt = 0; cnt < System.Convert.ToInt16(secondLevel.InnerText); cnt++)
                 {
@@ -866,7 +875,7 @@ namespace Blogging_Interface
 
                         if (currentpointer >= listView1.Items.Count)
                         {
-                            timer1.Stop();
+                            Invoke((MethodInvoker)delegate { timer1.Stop(); });
                             tmr = 1;
                             break;
                         }
@@ -941,7 +950,7 @@ namespace Blogging_Interface
                             if (al.Count > 0)
                             {
                                 Random r = new Random();
-                                varRandom = r.Next(0, al.Count - 1);
+                                varRandom = r.Next(0, al.Count);
                                 PostBody = al[varRandom].ToString();
                                 int vartemp = varRandom;
                                 if (PostBody.Trim().Length < 400)
@@ -950,7 +959,7 @@ namespace Blogging_Interface
                                     {
                                         for (int i1 = 0; i1 <= al.Count - 1; i1++)
                                         {
-                                            varRandom = r.Next(0, al.Count - 1);
+                                            varRandom = r.Next(0, al.Count);
                                             vartemp = varRandom;
                                             PostBody = PostBody + " " + al[vartemp];
                                             if (PostBody.Length >= 400)
@@ -1022,10 +1031,11 @@ namespace Blogging_Interface
                         sr1.Close();
                         Thread.Sleep(4000);
                         //! Posting start!
-                        string link = anchortxt; // For Post Title
-                        string linktriangle = hAnchor; // Description
-                        string linkverticalBar = PostBody1; // Random text
-                        string linktag = hAnchor1; // Tag text
+                        // Form-encoded, so that an ampersand or a brace of the page stays in its field.
+                        string link = System.Web.HttpUtility.UrlEncode(anchortxt); // For Post Title
+                        string linktriangle = System.Web.HttpUtility.UrlEncode(hAnchor); // Description
+                        string linkverticalBar = System.Web.HttpUtility.UrlEncode(PostBody1); // Random text
+                        string linktag = System.Web.HttpUtility.UrlEncode(hAnchor1); // Tag text
                         // Blogger posting
                         try
                         {
@@ -1059,7 +1069,7 @@ namespace Blogging_Interface
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
                                 string format;
-                                if (DateTime.Now.ToString().Substring(DateTime.Now.ToString().Length - 2, 2) == "PM")
+                                if (DateTime.Now.Hour >= 12)
                                     format = "1";
                                 else
                                     format = "0";
@@ -1089,7 +1099,7 @@ namespace Blogging_Interface
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
                                 string format;
-                                if (DateTime.Now.ToString().Substring(DateTime.Now.ToString().Length - 2, 2) == "PM")
+                                if (DateTime.Now.Hour >= 12)
                                     format = "1";
                                 else
                                     format = "0";
@@ -1118,7 +1128,7 @@ namespace Blogging_Interface
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
                                 string format;
-                                if (DateTime.Now.ToString().Substring(DateTime.Now.ToString().Length - 2, 2) == "PM")
+                                if (DateTime.Now.Hour >= 12)
                                     format = "1";
                                 else
                                     format = "0";
@@ -1149,14 +1159,17 @@ namespace Blogging_Interface
                             resp = sr1.ReadToEnd();
                             response1.Close();
                             sr1.Close();
-                            listView1.Items[currentpointer].SubItems[1].Text = "Posted";
-                            listView1.Items[currentpointer].SubItems[2].Text = System.DateTime.Now.ToString();
+                            Invoke((MethodInvoker)delegate
+                            {
+                                listView1.Items[currentpointer].SubItems[1].Text = "Posted";
+                                listView1.Items[currentpointer].SubItems[2].Text = System.DateTime.Now.ToString();
+                            });
                         }
                         catch (Exception)
                         {
                             try
                             {
-                                listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                                Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                             }
                             catch
                             {
@@ -1168,7 +1181,7 @@ namespace Blogging_Interface
                     }
                     catch (Exception ex)
                     {
-                        listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                        Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                         currentpointer++;
                         System.Diagnostics.Debug.WriteLine(ex.Message);
                     }
@@ -1203,7 +1216,7 @@ namespace Blogging_Interface
                                 sr11.Close();
                             }
                         }
-                        listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged";
+                        Invoke((MethodInvoker)delegate { listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged"; });
 
                     }
                     catch (Exception)
@@ -1212,7 +1225,7 @@ namespace Blogging_Interface
                         {
                             tmr = 1;
 
-                            listView1.Items[currentpointer - 1].SubItems[3].Text = "Not-Pinged";
+                            Invoke((MethodInvoker)delegate { listView1.Items[currentpointer - 1].SubItems[3].Text = "Not-Pinged"; });
                         }
                         catch
                         {
@@ -1226,7 +1239,7 @@ namespace Blogging_Interface
             {
                 try
                 {
-                    listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                    Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                 }
                 catch
                 {
@@ -1280,7 +1293,9 @@ namespace Blogging_Interface
                         break;
                     }
                 }
-                bttn_close.Enabled = true;
+                // With no page left UnVisited, i is past the last row, so no page is posted again.
+                currentpointer = i;
+                Invoke((MethodInvoker)delegate { bttn_close.Enabled = true; });
 
                 for (int cnt = 0; cnt < System.Convert.ToInt16(secondLevel.InnerText); cnt++)
                 {
@@ -1289,7 +1304,7 @@ namespace Blogging_Interface
                     {
                         if (currentpointer >= listView1.Items.Count)
                         {
-                            timer1.Stop();
+                            Invoke((MethodInvoker)delegate { timer1.Stop(); });
                             break;
                         }
                         {
@@ -1305,6 +1320,7 @@ namespace Blogging_Interface
                             string pattren1 = "<\\s*meta\\s+name\\s*=\\s*.\\s*description\\s*.\\s*content\\s*=\\s*.\\s*(?'description'.*?)(.>)";
                             Regex regex1 = new Regex(pattren1, (RegexOptions.IgnoreCase | RegexOptions.Multiline));
                             MatchCollection matches1 = regex1.Matches(Str, 0);
+                            fun_body = null;
                             foreach (Match match in matches1)
                             {
                                 fun_body = match.Groups["description"].Value;
@@ -1316,6 +1332,7 @@ namespace Blogging_Interface
                             string pattren = "<title>\\s*(?'title'.*?)(</title>)";
                             Regex regex = new Regex(pattren, (RegexOptions.IgnoreCase | RegexOptions.Multiline));
                             MatchCollection matches = regex.Matches(Str, 0);
+                            fun_title = null;
                             foreach (Match match in matches)
                             {
                                 fun_title = match.Groups["title"].Value;
@@ -1364,7 +1381,7 @@ namespace Blogging_Interface
                                 if (al.Count > 0)
                                 {
                                     Random r = new Random();
-                                    varRandom = r.Next(0, al.Count - 1);
+                                    varRandom = r.Next(0, al.Count);
                                     PostBody = al[varRandom].ToString();
                                     int vartemp = varRandom;
                                     if (PostBody.Trim().Length < 400)
@@ -1374,7 +1391,7 @@ namespace Blogging_Interface
                                         {
                                             for (int i1 = 0; i1 <= al.Count - 1; i1++)
                                             {
-                                                varRandom = r.Next(0, al.Count - 1);
+                                                varRandom = r.Next(0, al.Count);
                                                 vartemp = varRandom;
                                                 PostBody = PostBody + " " + al[vartemp];
                                                 if (PostBody.Length >= 400)
@@ -1444,10 +1461,11 @@ namespace Blogging_Interface
 
                             //START OF POSTING.
 
-                            string link = title;
-                            string linktriangle = description;
-                            string linkverticalBar = PostBody1;
-                            string postbody = SearchStr;
+                            // Form-encoded, so that a brace of the page stays in its field.
+                            string link = System.Web.HttpUtility.UrlEncode(title);
+                            string linktriangle = System.Web.HttpUtility.UrlEncode(description);
+                            string linkverticalBar = System.Web.HttpUtility.UrlEncode(PostBody1);
+                            string postbody = System.Web.HttpUtility.UrlEncode(SearchStr);
                             try
                             {
                                 httpUrl = string.Format(linkImage.InnerText + "wp-admin/post.php");
@@ -1498,18 +1516,21 @@ namespace Blogging_Interface
                                 resp = sr1.ReadToEnd();
                                 response1.Close();
                                 sr1.Close();
-                                listView1.Items[currentpointer].SubItems[1].Text = "Posted";
-                                listView1.Items[currentpointer].SubItems[2].Text = System.DateTime.Now.ToString();
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    listView1.Items[currentpointer].SubItems[1].Text = "Posted";
+                                    listView1.Items[currentpointer].SubItems[2].Text = System.DateTime.Now.ToString();
+                                });
                             }
                             catch (Exception)
                             {
                                 try
                                 {
-                                    listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                                    Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                                 }
                                 catch
                                 {
-                                    listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                                    Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                                 }
 
                             }
@@ -1518,7 +1539,7 @@ namespace Blogging_Interface
 
                         }
                     }
-                    catch { tmr = 1; listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; currentpointer++; }
+                    catch { tmr = 1; Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; }); currentpointer++; }
                     #endregion
                 }
 
@@ -1536,14 +1557,14 @@ namespace Blogging_Interface
                             String Str1 = sr1.ReadToEnd();
                             sr1.Close();
                         }
-                        listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged";
+                        Invoke((MethodInvoker)delegate { listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged"; });
                     }
                     catch (Exception)
                     {
                         tmr = 1;
                         try
                         {
-                            listView1.Items[currentpointer - 1].SubItems[3].Text = "Not-Pinged";
+                            Invoke((MethodInvoker)delegate { listView1.Items[currentpointer - 1].SubItems[3].Text = "Not-Pinged"; });
                         }
                         catch
                         {
@@ -1558,7 +1579,7 @@ namespace Blogging_Interface
                 try
                 {
                     tmr = 1;
-                    listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                    Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                     System.Diagnostics.Debug.WriteLine(Ex.Message + " Main WORD PRESS");
                 }
                 catch
@@ -1566,7 +1587,7 @@ namespace Blogging_Interface
                     tmr = 1;
                     try
                     {
-                        listView1.Items[currentpointer].SubItems[1].Text = "UnPosted";
+                        Invoke((MethodInvoker)delegate { listView1.Items[currentpointer].SubItems[1].Text = "UnPosted"; });
                     }
                     catch
                     {

@@ -137,6 +137,33 @@ namespace Blogging_Interface.Tests
 		}
 
 		[Fact]
+		public void EachPageIsPostedOnceWithItsOwnText()
+		{
+			// forks.html has an ampersand and braces in its title and no description.
+			string wordpress = Project("wordpress", "description", null, new string[0], "http://www.site.test/spades.html", "http://www.site.test/forks.html", "http://www.site.test/rakes.html");
+			XmlNode root = Ui.ProjectRoot(wordpress);
+			root.ChildNodes[2].ChildNodes[0].InnerText = "3"; // a run of three pages outlasts the one-minute interval
+			root.OwnerDocument.Save(Ui.PathOf(wordpress + ".xml"));
+			string blogger = Project("blogger", "description", null, new string[0], "http://www.site.test/forks.html");
+			urlrecord wordpressWindow = Ui.OpenWindow(wordpress), bloggerWindow = Ui.OpenWindow(blogger);
+			DateTime secondTick = DateTime.Now.AddSeconds(60 + 35);
+			Start(wordpressWindow);
+			Start(bloggerWindow);
+			Start(bloggerWindow);
+			WaitPinged(wordpressWindow, bloggerWindow);
+			Ui.WaitFor(() => DateTime.Now > secondTick, 120);
+
+			Assert.Equal(new[] { "Posted", "Posted", "Posted" }, Ui.Rows(wordpressWindow).Select(r => r[1]));
+			List<Dictionary<string, object>> posts = Posts(wordpress);
+			Assert.Equal(new[] { "Spades", "Forks and Trowels {Sale}", "Rakes" }, posts.Select(p => ((string)p["title"]).Split('>')[1].Split('<')[0]));
+			Assert.Equal(new[] { "Steel spades with ash handles.", "", "Rakes for leaves and soil." }, posts.Select(p => p["body"]));
+			Assert.Equal("Posted", Ui.Rows(bloggerWindow)[0][1]);
+			Assert.Equal("<a href=http://www.site.test/forks.html>Forks & Trowels {Sale}</a>", Post(blogger)["title"]);
+			wordpressWindow.Close();
+			bloggerWindow.Close();
+		}
+
+		[Fact]
 		public void ARefusedLoginLeavesThePageUnPostedAndAFailedPingNotPinged()
 		{
 			string missing = "http://www.site.test/no-such-ping";
@@ -189,8 +216,15 @@ namespace Blogging_Interface.Tests
 			Assert.NotEqual("Posted", Ui.Rows(stopped)[1][1]);
 			Assert.Single(Posts(Ui.Get<Label>(stopped, "lblPrjName").Text));
 			Assert.Equal("Ready for Crawling and Posting.", message.Text);
-			running.Close();
 			stopped.Close();
+
+			string name = Ui.Get<Label>(running, "lblPrjName").Text;
+			running.Close();
+			running = Ui.OpenWindow(name); // every page of it posted
+			Start(running);
+			Ui.WaitFor(() => Ui.Get<Label>(running, "lbl_message").Text.StartsWith("Waiting"), 120);
+			Assert.Equal(2, Posts(name).Count);
+			running.Close();
 		}
 	}
 }
