@@ -1751,11 +1751,14 @@ namespace Blogging_Interface
                 if (linkAry.Count > 0)
                 {
                     filesDownLoads();
+                    return;
                 }
             }
             catch (Exception)
             {
             }
+            // The start page could not be read or links to no page of its site: the crawl ends as Stop ends it.
+            BeginInvoke((MethodInvoker)delegate { button3_Click(this, EventArgs.Empty); });
 
         }
         //
@@ -1911,13 +1914,13 @@ namespace Blogging_Interface
             while (counterOfAryLinkIndex < linkAry.Count)
             {
                 furtherLinksToCrawl = (string)linkAry[counterOfAryLinkIndex];
-                downThd = new Thread(new ThreadStart(downLoadFile));
+                downThd = new Thread(new ParameterizedThreadStart(downLoadFile));
 
-                downThd.Start();
+                downThd.Start(furtherLinksToCrawl);
 
                 downThd.Name = i.ToString();
 
-                currentlyThreads++;
+                Interlocked.Increment(ref currentlyThreads);
                 counterOfAryLinkIndex++;
                 i++;
                 if (i == 10)
@@ -1937,9 +1940,9 @@ namespace Blogging_Interface
             }
         }
         //
-        public void downLoadFile()
+        public void downLoadFile(object linkToCrawl)
         {
-            string baseRoot = (string)furtherLinksToCrawl;
+            string baseRoot = (string)linkToCrawl;
             string content = null;
             try
             {
@@ -1982,6 +1985,7 @@ namespace Blogging_Interface
                     string localDomain = "";
                     localDomain = OriginalURL(tempLink);
                     //ADD LINK TO THE ARARY LIST BUT CHECK THAT IT HAS NOT BEEN ADDED
+                    lock (linkAry)
                     if ((linkAry.Contains((string)tempLink)) == false)
                     {
                         if (string.Compare(localDomain.Trim(), domainName.Trim(), true) == 0)
@@ -2019,7 +2023,7 @@ namespace Blogging_Interface
             label2.Text = "0";
             label2.Text = testVar.ToString();
 
-            currentlyThreads--;
+            Interlocked.Decrement(ref currentlyThreads);
             if ((linkAry.Count > counterOfAryLinkIndex) && (flgLink == true) && (currentlyThreads < 3))
             {
                 flgLink = false;

@@ -40,6 +40,12 @@ namespace Blogging_Interface.Tests
 			Assert.Equal("5", Ui.Get<Label>(window, "lblNoOfURL").Text);
 			Assert.Equal(SitePages.OrderBy(u => u).Select(u => u + "-_UnVisited_- -- "), Lines(name).OrderBy(l => l));
 			Assert.True(Ui.Get<Button>(window, "bttn_start").Enabled);
+
+			Ui.Get<TextBox>(window, "txtbox_add").Text = "http://site.test/no-such-page.html";
+			Ui.Click(window, "bttn_showurl");
+			Ui.WaitFor(() => Ui.Get<Button>(window, "bttn_showurl").Enabled);
+			Assert.False(stop.Enabled);
+			Assert.Equal("Ready for Crawling and Posting.", Ui.Get<Label>(window, "lbl_message").Text);
 			window.Close();
 		}
 
