@@ -146,12 +146,12 @@ namespace Blogging_Interface.Tests
 			root.OwnerDocument.Save(Ui.PathOf(wordpress + ".xml"));
 			string blogger = Project("blogger", "description", null, new string[0], "http://www.site.test/forks.html");
 			urlrecord wordpressWindow = Ui.OpenWindow(wordpress), bloggerWindow = Ui.OpenWindow(blogger);
-			DateTime secondTick = DateTime.Now.AddSeconds(60 + 35);
+			DateTime tickRunPosted = DateTime.Now.AddSeconds(60 + 35); // a run the first tick started beside the first run would have posted by then
 			Start(wordpressWindow);
 			Start(bloggerWindow);
-			Start(bloggerWindow);
+			Start(bloggerWindow); // a second Start while the first run posts
 			WaitPinged(wordpressWindow, bloggerWindow);
-			Ui.WaitFor(() => DateTime.Now > secondTick, 120);
+			Ui.WaitFor(() => DateTime.Now > tickRunPosted, 120);
 
 			Assert.Equal(new[] { "Posted", "Posted", "Posted" }, Ui.Rows(wordpressWindow).Select(r => r[1]));
 			List<Dictionary<string, object>> posts = Posts(wordpress);
