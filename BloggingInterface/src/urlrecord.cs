@@ -527,10 +527,10 @@ namespace Blogging_Interface
                 return;
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
-            XmlNode groot = xmlDoc.FirstChild;
-            XmlNode gfirstLevel = groot.ChildNodes[4];
+            XmlNode root = xmlDoc.FirstChild;
+            XmlNode systemname = root.ChildNodes[4];
 
-            if (gfirstLevel.InnerText == "blogger")
+            if (systemname.InnerText == "blogger")
             {
                 thrBlogger = new Thread(new ThreadStart(blogger_posting));
                 thrBlogger.Start();
@@ -690,10 +690,10 @@ namespace Blogging_Interface
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
             XmlNode root = xmlDoc.FirstChild;
-            XmlNode firstLevel = root.ChildNodes[2];
+            XmlNode pagesetting = root.ChildNodes[2];
 
-            XmlNode firstLevel3 = firstLevel.ChildNodes[1];
-            int intervalTime = System.Convert.ToInt16(firstLevel3.InnerText);
+            XmlNode timeinterval = pagesetting.ChildNodes[1];
+            int intervalTime = System.Convert.ToInt16(timeinterval.InnerText);
 
             intervalTime = intervalTime * 1000 * 60;
             button1.Enabled = false;
@@ -721,15 +721,9 @@ namespace Blogging_Interface
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
                 XmlNode root = xmlDoc.FirstChild;
-                XmlNode secondLevel;
-                XmlNode firstLevel = root.ChildNodes[2];
+                XmlNode systemname = root.ChildNodes[4];
 
-
-                XmlNode secondLevell = root.ChildNodes[3];
-                XmlNode firstLevell1 = root.ChildNodes[4];
-                secondLevel = root.ChildNodes[4];
-
-                if (firstLevell1.InnerText == "blogger")
+                if (systemname.InnerText == "blogger")
                 {
                     thrBlogger = new Thread(new ThreadStart(blogger_posting));
                     thrBlogger.Start();
@@ -833,25 +827,17 @@ namespace Blogging_Interface
             // This run is a thread of its own: it changes the window's controls on the window's thread.
             Invoke((MethodInvoker)delegate { bttn_close.Enabled = true; });
             XmlNode root = xmlDoc.FirstChild;
-            XmlNode firstLevel = root.ChildNodes[0];
-            XmlNode firstLevel1 = firstLevel.ChildNodes[0];
-            XmlNode firstLevel2 = firstLevel.ChildNodes[1];
-            XmlNode firstLevel3 = firstLevel.ChildNodes[2];
-            XmlNode firstLevel4 = firstLevel.ChildNodes[3];
-            XmlNode merchantID = root.ChildNodes[1];
+            XmlNode blognode = root.ChildNodes[0];
+            XmlNode blogid = blognode.ChildNodes[0];
+            XmlNode blogname = blognode.ChildNodes[1];
+            XmlNode blogpwd = blognode.ChildNodes[2];
+            XmlNode blogurl = blognode.ChildNodes[3];
 
-            XmlNode linkUrl = merchantID.ChildNodes[0];
-            XmlNode linkTxt = merchantID.ChildNodes[1];
-            XmlNode linkImage = merchantID.ChildNodes[2];
-
-            XmlNode advInfo = root.ChildNodes[2];
+            XmlNode pagesetting = root.ChildNodes[2];
             XmlNode tagToParse = root.ChildNodes[9];
-            XmlNode secondLevel = advInfo.ChildNodes[0];
-            XmlNode thirdLevel = advInfo.ChildNodes[1];
-            XmlNode position = root.ChildNodes[3];
-            XmlNode time = root.ChildNodes[4];
-            XmlNode ping = root.ChildNodes[5];
-            XmlNode service = root.ChildNodes[6];
+            XmlNode noofpage = pagesetting.ChildNodes[0];
+            XmlNode body = root.ChildNodes[3];
+            XmlNode blogger_ping = root.ChildNodes[5];
 
             try
             {
@@ -867,7 +853,7 @@ namespace Blogging_Interface
                 // With no page left UnVisited, i is past the last row, so no page is posted again.
                 currentpointer = i;
 
-                for (int cnt = 0; cnt < System.Convert.ToInt16(secondLevel.InnerText); cnt++)
+                for (int cnt = 0; cnt < System.Convert.ToInt16(noofpage.InnerText); cnt++)
                 {
                     #region: Happy Page Code :
                     try
@@ -899,15 +885,14 @@ namespace Blogging_Interface
                         }
                         title = "<a href=" + site + ">" + title + "</a>";
                         string anchortxt = title;
-                        string body = null;
+                        string description = null;
                         string pattren1 = "<\\s*meta\\s+name\\s*=\\s*.\\s*description\\s*.\\s*content\\s*=\\s*.\\s*(?'description'.*?)(.>)";
                         Regex regex1 = new Regex(pattren1, (RegexOptions.IgnoreCase | RegexOptions.Multiline));
                         MatchCollection matches1 = regex1.Matches(Str, 0);
                         foreach (Match match in matches1)
                         {
-                            body = match.Groups["description"].Value;
+                            description = match.Groups["description"].Value;
                         }
-                        string hAnchor = body;
                         string SearchStr = null;
                         string pattren2 = "<" + tagToParse.InnerText + ">\\s*(?'tag'.*?)(</" + tagToParse.InnerText + ">)";
                         Regex regex2 = new Regex(pattren2, (RegexOptions.IgnoreCase | RegexOptions.Multiline));
@@ -920,7 +905,6 @@ namespace Blogging_Interface
 
 
                         title = "<a href=" + site + ">" + title + "</a>";
-                        string hAnchor1 = SearchStr;
 
                         string PostBody = "";
                         string PostBody1 = "";
@@ -994,13 +978,13 @@ namespace Blogging_Interface
                         request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                         request.Method = "POST";
                         request.Referer = string.Format("https://www.blogger.com/post-create.do?blogID="
-                                                         + firstLevel1.InnerText);
+                                                         + blogid.InnerText);
                         request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
                         request.KeepAlive = true;
                         request.ContentType = "application/x-www-form-urlencoded";
                         request.CookieContainer = cookieContainer;
-                        string parameters = "username=" + System.Web.HttpUtility.UrlEncode(firstLevel2.InnerText) +
-                                         "&" + "password=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(firstLevel3.InnerText));
+                        string parameters = "username=" + System.Web.HttpUtility.UrlEncode(blogname.InnerText) +
+                                         "&" + "password=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(blogpwd.InnerText));
                         request.Method = "POST";
                         if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
                         {
@@ -1032,29 +1016,29 @@ namespace Blogging_Interface
                         Thread.Sleep(4000);
                         //! Posting start!
                         // Form-encoded, so that an ampersand or a brace of the page stays in its field.
-                        string link = System.Web.HttpUtility.UrlEncode(anchortxt); // For Post Title
-                        string linktriangle = System.Web.HttpUtility.UrlEncode(hAnchor); // Description
-                        string linkverticalBar = System.Web.HttpUtility.UrlEncode(PostBody1); // Random text
-                        string linktag = System.Web.HttpUtility.UrlEncode(hAnchor1); // Tag text
+                        string postTitle = System.Web.HttpUtility.UrlEncode(anchortxt);
+                        string postDescription = System.Web.HttpUtility.UrlEncode(description);
+                        string postRandomText = System.Web.HttpUtility.UrlEncode(PostBody1);
+                        string postTag = System.Web.HttpUtility.UrlEncode(SearchStr);
                         // Blogger posting
                         try
                         {
                             httpUrl = string.Format("https://www.blogger.com/post-create.do?blogID="
-                                                             + firstLevel1.InnerText);
+                                                             + blogid.InnerText);
                             request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                             request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                             request.Method = "POST";
                             request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
                             request.KeepAlive = true;
                             request.ContentType = "application/x-www-form-urlencoded";
-                            request.Referer = string.Format(firstLevel4.InnerText);
+                            request.Referer = blogurl.InnerText;
                             request.CookieContainer = cookieContainer;
 
                             Thread.Sleep(4000);
                             // Fetch the date information so that we provide it in POST during
                             // posting our contents.
                             DateTime now = DateTime.Now;
-                            if (position.InnerText == "description")
+                            if (body.InnerText == "description")
                             {
                                 int hour = int.Parse(DateTime.Now.Hour.ToString());
                                 if (hour > 12)
@@ -1073,9 +1057,9 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + firstLevel1.InnerText +
+                                string inputData = "blogID=" + blogid.InnerText +
                     "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
-                                                 link + "&postBody=" + linktriangle
+                                                 postTitle + "&postBody=" + postDescription
                              + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
                                                  + "&postAMPM=" + format + "&postMonth=" + month + "&postDay=" + day
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
@@ -1084,7 +1068,7 @@ namespace Blogging_Interface
                                 parameters = string.Format(inputData);
 
                             }
-                            else if (position.InnerText == "randomtext")
+                            else if (body.InnerText == "randomtext")
                             {
                                 int hour = int.Parse(DateTime.Now.Hour.ToString());
                                 if (hour > 12)
@@ -1103,9 +1087,9 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + firstLevel1.InnerText +
+                                string inputData = "blogID=" + blogid.InnerText +
                 "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
-                                                 link + "&postBody=" + linkverticalBar
+                                                 postTitle + "&postBody=" + postRandomText
                          + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
                                                  + "&postAMPM=" + format + "&postMonth=" + month + "&postDay=" + day
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
@@ -1132,9 +1116,9 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + firstLevel1.InnerText +
+                                string inputData = "blogID=" + blogid.InnerText +
                  "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
-                                                 link + "&postBody=" + linktag
+                                                 postTitle + "&postBody=" + postTag
                              + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
                                                  + "&postAMPM=" + format + "&postMonth=" + month + "&postDay=" + day
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
@@ -1193,9 +1177,9 @@ namespace Blogging_Interface
                     try
                     {
                         WebClient wc1 = new WebClient();
-                        for (int cntt = 0; cntt <= ping.ChildNodes.Count - 1; cntt++)
+                        for (int cntt = 0; cntt <= blogger_ping.ChildNodes.Count - 1; cntt++)
                         {
-                            string URLString = ping.ChildNodes[cntt].InnerText;
+                            string URLString = blogger_ping.ChildNodes[cntt].InnerText;
                             int iCharIndex = URLString.IndexOf("=", 0, URLString.Length - 1);
                             string strBUrl = URLString.Substring(0, iCharIndex + 1);
 
@@ -1210,7 +1194,7 @@ namespace Blogging_Interface
                             }
                             else
                             {
-                                Stream stream11 = wc1.OpenRead(ping.ChildNodes[cntt].InnerText);
+                                Stream stream11 = wc1.OpenRead(blogger_ping.ChildNodes[cntt].InnerText);
                                 StreamReader sr11 = new StreamReader(stream11);
                                 String Str11 = sr11.ReadToEnd();
                                 sr11.Close();
@@ -1263,25 +1247,17 @@ namespace Blogging_Interface
             xmlDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
 
             XmlNode root = xmlDoc.FirstChild;
-            XmlNode firstLevel = root.ChildNodes[0];
-            XmlNode firstLevel1 = firstLevel.ChildNodes[0];
-            XmlNode firstLevel2 = firstLevel.ChildNodes[1];
-            XmlNode firstLevel3 = firstLevel.ChildNodes[2];
-            XmlNode firstLevel4 = firstLevel.ChildNodes[3];
+            XmlNode wordpressnode = root.ChildNodes[1];
 
-            XmlNode merchantID = root.ChildNodes[1];
+            XmlNode wordpressusername = wordpressnode.ChildNodes[0];
+            XmlNode wordpresspwd = wordpressnode.ChildNodes[1];
+            XmlNode wordpressurl = wordpressnode.ChildNodes[2];
 
-            XmlNode linkUrl = merchantID.ChildNodes[0];
-            XmlNode linkTxt = merchantID.ChildNodes[1];
-            XmlNode linkImage = merchantID.ChildNodes[2];
-
-            XmlNode advInfo = root.ChildNodes[2];
-            XmlNode secondLevel = advInfo.ChildNodes[0];
-            XmlNode thirdLevel = advInfo.ChildNodes[1];
-            XmlNode position = root.ChildNodes[3];
-            XmlNode time = root.ChildNodes[4];
+            XmlNode pagesetting = root.ChildNodes[2];
+            XmlNode noofpage = pagesetting.ChildNodes[0];
+            XmlNode body = root.ChildNodes[3];
             XmlNode tagToParse = root.ChildNodes[9];
-            XmlNode service = root.ChildNodes[6];
+            XmlNode wordpress_ping = root.ChildNodes[6];
             try
             {
                 int i = 0;
@@ -1297,7 +1273,7 @@ namespace Blogging_Interface
                 currentpointer = i;
                 Invoke((MethodInvoker)delegate { bttn_close.Enabled = true; });
 
-                for (int cnt = 0; cnt < System.Convert.ToInt16(secondLevel.InnerText); cnt++)
+                for (int cnt = 0; cnt < System.Convert.ToInt16(noofpage.InnerText); cnt++)
                 {
                     #region : Happy Page Code :
                     try
@@ -1420,17 +1396,17 @@ namespace Blogging_Interface
                             }
                             Thread.Sleep(2000);
                             //ORIGINAL POSTING!!!
-                            string httpUrl = string.Format(linkImage.InnerText + "wp-login.php");
+                            string httpUrl = wordpressurl.InnerText + "wp-login.php";
                             HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                             request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                             request.Method = "POST";
-                            request.Referer = string.Format(linkImage.InnerText + "wp-admin/post.php");
+                            request.Referer = wordpressurl.InnerText + "wp-admin/post.php";
                             request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
                             request.KeepAlive = true;
                             request.ContentType = "application/x-www-form-urlencoded";
                             request.CookieContainer = cookieContainer;
-                            string parameters = "log=" + System.Web.HttpUtility.UrlEncode(linkUrl.InnerText)
-                             + "&pwd=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(linkTxt.InnerText)) + "&submit=Login+%C2%BB&redirect_to=wp-admin%2F";
+                            string parameters = "log=" + System.Web.HttpUtility.UrlEncode(wordpressusername.InnerText)
+                             + "&pwd=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(wordpresspwd.InnerText)) + "&submit=Login+%C2%BB&redirect_to=wp-admin%2F";
                             request.Method = "POST";
                             if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
                             {
@@ -1462,41 +1438,41 @@ namespace Blogging_Interface
                             //START OF POSTING.
 
                             // Form-encoded, so that a brace of the page stays in its field.
-                            string link = System.Web.HttpUtility.UrlEncode(title);
-                            string linktriangle = System.Web.HttpUtility.UrlEncode(description);
-                            string linkverticalBar = System.Web.HttpUtility.UrlEncode(PostBody1);
-                            string postbody = System.Web.HttpUtility.UrlEncode(SearchStr);
+                            string postTitle = System.Web.HttpUtility.UrlEncode(title);
+                            string postDescription = System.Web.HttpUtility.UrlEncode(description);
+                            string postRandomText = System.Web.HttpUtility.UrlEncode(PostBody1);
+                            string postTag = System.Web.HttpUtility.UrlEncode(SearchStr);
                             try
                             {
-                                httpUrl = string.Format(linkImage.InnerText + "wp-admin/post.php");
+                                httpUrl = wordpressurl.InnerText + "wp-admin/post.php";
                                 request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                                 request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                                 request.Method = "POST";
                                 request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
                                 request.KeepAlive = true;
                                 request.ContentType = "application/x-www-form-urlencoded";
-                                request.Referer = string.Format(linkImage.InnerText);
+                                request.Referer = wordpressurl.InnerText;
                                 request.CookieContainer = cookieContainer;
 
                                 DateTime now = DateTime.Now;
-                                if (position.InnerText == "description")
+                                if (body.InnerText == "description")
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + link +
-                           "&post_category%5B%5D=1&content=" + linktriangle + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
+                           "&post_category%5B%5D=1&content=" + postDescription + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
 
                                 }
-                                else if (position.InnerText == "randomtext")
+                                else if (body.InnerText == "randomtext")
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + link +
-                        "&post_category%5B%5D=1&content=" + linkverticalBar + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
+                        "&post_category%5B%5D=1&content=" + postRandomText + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
 
 
 
                                 }
                                 else
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + link +
-                           "&post_category%5B%5D=1&content=" + postbody + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
+                           "&post_category%5B%5D=1&content=" + postTag + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
 
 
 
@@ -1550,9 +1526,9 @@ namespace Blogging_Interface
                     {
                         //here pinging code go.
                         WebClient wc = new WebClient();
-                        for (int cntt = 0; cntt <= service.ChildNodes.Count - 1; cntt++)
+                        for (int cntt = 0; cntt <= wordpress_ping.ChildNodes.Count - 1; cntt++)
                         {
-                            Stream stream1 = wc.OpenRead(service.ChildNodes[cntt].InnerText);
+                            Stream stream1 = wc.OpenRead(wordpress_ping.ChildNodes[cntt].InnerText);
                             StreamReader sr1 = new StreamReader(stream1);
                             String Str1 = sr1.ReadToEnd();
                             sr1.Close();
