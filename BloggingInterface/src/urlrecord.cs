@@ -657,21 +657,19 @@ namespace Blogging_Interface
             this.Refresh();
            
         }
-        private System.Collections.ArrayList GetProxySettings(string filePath)
+        private System.Collections.ArrayList GetProxySettings()
         {
             XmlDocument configDoc = new XmlDocument();
             configDoc.Load(Application.StartupPath + "\\" + flag_openproject + ".xml");
             XmlNodeList nodes = configDoc.SelectNodes("root/Category");
             ArrayList sa = new ArrayList();
-            int index = 0;
             foreach (XmlNode node in nodes)
             {
                 XmlNodeList child = node.SelectNodes("ProxyServer");
                 foreach (XmlNode child1 in child)
                 {
-                    index++;
                 
-                    sa.Add(((XmlNode)(child1.Attributes["Value"])).Value);
+                    sa.Add(child1.Attributes["Value"].Value);
                     
                 }
             }
@@ -682,7 +680,7 @@ namespace Blogging_Interface
         {
             if (listView1.Items.Count <= 0)
                 return;
-            ArrayList Arr =GetProxySettings("adsf");
+            ArrayList Arr =GetProxySettings();
             _xmlAllow=Arr[0].ToString();
             _xmlProxy=Arr[1].ToString();
             _xmlPort=Arr[2].ToString();
@@ -917,7 +915,6 @@ namespace Blogging_Interface
                             {
                                 try
                                 {
-                                    MIL.Html.HtmlElement parent = rootNode.Parent;
                                     string matchedStr = System.Web.HttpUtility.HtmlDecode(rootNode.HTML).Replace("\\", "/");
                                     matchedStr = matchedStr.Replace("/n", "");
                                     matchedStr = matchedStr.Replace("/r", "");
@@ -926,9 +923,8 @@ namespace Blogging_Interface
                                     if (matchedStr.Trim().Length > 40)
                                         al.Add(matchedStr.Trim());
                                 }
-                                catch (Exception Ex)
+                                catch (Exception)
                                 {
-                                    string message = Ex.Message;
                                 }
                             }
                             if (al.Count > 0)
@@ -936,7 +932,6 @@ namespace Blogging_Interface
                                 Random r = new Random();
                                 varRandom = r.Next(0, al.Count);
                                 PostBody = al[varRandom].ToString();
-                                int vartemp = varRandom;
                                 if (PostBody.Trim().Length < 400)
                                 {
                                     try
@@ -944,8 +939,7 @@ namespace Blogging_Interface
                                         for (int i1 = 0; i1 <= al.Count - 1; i1++)
                                         {
                                             varRandom = r.Next(0, al.Count);
-                                            vartemp = varRandom;
-                                            PostBody = PostBody + " " + al[vartemp];
+                                            PostBody = PostBody + " " + al[varRandom];
                                             if (PostBody.Length >= 400)
                                                 i1 = al.Count;
                                         }
@@ -971,14 +965,14 @@ namespace Blogging_Interface
                         }
                         Thread.Sleep(4000);
                         //ORIGINAL POSTING!!!
-                        string httpUrl = string.Format("https://www.blogger.com/login.do");
+                        string httpUrl = "https://www.blogger.com/login.do";
 
 
                         System.Net.HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                         request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                         request.Method = "POST";
-                        request.Referer = string.Format("https://www.blogger.com/post-create.do?blogID="
-                                                         + blogid.InnerText);
+                        request.Referer = "https://www.blogger.com/post-create.do?blogID="
+                                                         + blogid.InnerText;
                         request.Accept = "text/xml,application/xml,application/xhtml+xml,text/html;q=0.9,text/plain;q=0.8,image/png,*/*;q=0.5";
                         request.KeepAlive = true;
                         request.ContentType = "application/x-www-form-urlencoded";
@@ -986,15 +980,11 @@ namespace Blogging_Interface
                         string parameters = "username=" + System.Web.HttpUtility.UrlEncode(blogname.InnerText) +
                                          "&" + "password=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(blogpwd.InnerText));
                         request.Method = "POST";
-                        if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
+                        if (root.ChildNodes[8].ChildNodes[0].Attributes["Value"].Value == "check")
                         {
-                            WebProxy proxyObject = new WebProxy();
-                            proxyObject = (System.Net.WebProxy)(request.Proxy);
+                            WebProxy proxyObject = (WebProxy)request.Proxy;
 
-                            string Pxy = _xmlProxy + ":" + _xmlPort;
-                            Pxy = "http://" + Pxy;
-                            Uri webProxyUri = new Uri(Pxy);
-                            proxyObject.Address = webProxyUri;
+                            proxyObject.Address = new Uri("http://" + _xmlProxy + ":" + _xmlPort);
                             request.Proxy = proxyObject;
                         }
                         byte[] data = System.Text.
@@ -1008,9 +998,8 @@ namespace Blogging_Interface
                         response1.Cookies = request.CookieContainer.GetCookies(request.RequestUri);
                         Cookies.Add(response1.Cookies);
 
-                        System.Text.Encoding enc = System.Text.Encoding.UTF8;
-                        StreamReader sr1 = new StreamReader(response1.GetResponseStream(), enc, true);
-                        string resp = sr1.ReadToEnd();
+                        StreamReader sr1 = new StreamReader(response1.GetResponseStream(), System.Text.Encoding.UTF8, true);
+                        sr1.ReadToEnd();
                         response1.Close();
                         sr1.Close();
                         Thread.Sleep(4000);
@@ -1023,8 +1012,8 @@ namespace Blogging_Interface
                         // Blogger posting
                         try
                         {
-                            httpUrl = string.Format("https://www.blogger.com/post-create.do?blogID="
-                                                             + blogid.InnerText);
+                            httpUrl = "https://www.blogger.com/post-create.do?blogID="
+                                                             + blogid.InnerText;
                             request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                             request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
                             request.Method = "POST";
@@ -1037,18 +1026,15 @@ namespace Blogging_Interface
                             Thread.Sleep(4000);
                             // Fetch the date information so that we provide it in POST during
                             // posting our contents.
-                            DateTime now = DateTime.Now;
                             if (body.InnerText == "description")
                             {
-                                int hour = int.Parse(DateTime.Now.Hour.ToString());
+                                int hour = DateTime.Now.Hour;
                                 if (hour > 12)
                                     hour -= 12;
                                 else if (hour == 0)
                                     hour = 12;
                                 string minutes = DateTime.Now.Minute.ToString();
-                                string month = DateTime.Now.Month.ToString();
-                                int iMonth = System.Convert.ToInt16(month) - 1;
-                                month = iMonth.ToString();
+                                string month = (DateTime.Now.Month - 1).ToString();
                                 string day = DateTime.Now.Day.ToString();
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
@@ -1057,7 +1043,7 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + blogid.InnerText +
+                                parameters = "blogID=" + blogid.InnerText +
                     "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
                                                  postTitle + "&postBody=" + postDescription
                              + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
@@ -1065,20 +1051,16 @@ namespace Blogging_Interface
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
 
 
-                                parameters = string.Format(inputData);
-
                             }
                             else if (body.InnerText == "randomtext")
                             {
-                                int hour = int.Parse(DateTime.Now.Hour.ToString());
+                                int hour = DateTime.Now.Hour;
                                 if (hour > 12)
                                     hour -= 12;
                                 else if (hour == 0)
                                     hour = 12;
                                 string minutes = DateTime.Now.Minute.ToString();
-                                string month = DateTime.Now.Month.ToString();
-                                int iMonth = System.Convert.ToInt16(month) - 1;
-                                month = iMonth.ToString();
+                                string month = (DateTime.Now.Month - 1).ToString();
                                 string day = DateTime.Now.Day.ToString();
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
@@ -1087,27 +1069,23 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + blogid.InnerText +
+                                parameters = "blogID=" + blogid.InnerText +
                 "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
                                                  postTitle + "&postBody=" + postRandomText
                          + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
                                                  + "&postAMPM=" + format + "&postMonth=" + month + "&postDay=" + day
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
 
-                                parameters = string.Format(inputData);
-
                             }
                             else
                             {
-                                int hour = int.Parse(DateTime.Now.Hour.ToString());
+                                int hour = DateTime.Now.Hour;
                                 if (hour > 12)
                                     hour -= 12;
                                 else if (hour == 0)
                                     hour = 12;
                                 string minutes = DateTime.Now.Minute.ToString();
-                                string month = DateTime.Now.Month.ToString();
-                                int iMonth = System.Convert.ToInt16(month) - 1;
-                                month = iMonth.ToString();
+                                string month = (DateTime.Now.Month - 1).ToString();
                                 string day = DateTime.Now.Day.ToString();
                                 string year = DateTime.Now.Year.ToString();
                                 string hourString = hour.ToString();
@@ -1116,14 +1094,12 @@ namespace Blogging_Interface
                                     format = "1";
                                 else
                                     format = "0";
-                                string inputData = "blogID=" + blogid.InnerText +
+                                parameters = "blogID=" + blogid.InnerText +
                  "&blogURL=http%3A%2F%2Fmyblog.example&toggleTime=1&editorModeDefault=1&title=" +
                                                  postTitle + "&postBody=" + postTag
                              + "&commentsMode=1&postHour=" + hourString + "&postMinute=" + minutes
                                                  + "&postAMPM=" + format + "&postMonth=" + month + "&postDay=" + day
                                                  + "&postYear=" + year + "&publishPost=Publish+Post";
-
-                                parameters = string.Format(inputData);
 
                             }
                             request.Method = "POST";
@@ -1138,9 +1114,8 @@ namespace Blogging_Interface
                             response1 = (HttpWebResponse)request.GetResponse();
                             response1.Cookies = request.CookieContainer.GetCookies(request.RequestUri);
                             Cookies.Add(response1.Cookies);
-                            enc = System.Text.Encoding.UTF8;
-                            sr1 = new StreamReader(response1.GetResponseStream(), enc, true);
-                            resp = sr1.ReadToEnd();
+                            sr1 = new StreamReader(response1.GetResponseStream(), System.Text.Encoding.UTF8, true);
+                            sr1.ReadToEnd();
                             response1.Close();
                             sr1.Close();
                             Invoke((MethodInvoker)delegate
@@ -1189,14 +1164,14 @@ namespace Blogging_Interface
                                 Stream stream_pingomatic = wc1.OpenRead("http://pingomatic.com/ping/?title=\"\"&blogurl="
                                     + strTitle + "&chk_weblogscom=on&chk_blogs=on&chk_technorati=on&chk_feedburner=on&chk_syndic8=on&chk_newsgator=on&chk_feedster=on&chk_myyahoo=on&chk_pubsubcom=on&chk_blogdigger=on&chk_blogrolling=on&chk_blogstreet=on&chk_moreover=on&chk_weblogalot=on&chk_audioweblogs=on&chk_rubhub=on&chk_a2b=on&chk_blogshares=on");
                                 StreamReader sr1_pingomatic = new StreamReader(stream_pingomatic);
-                                String Str1_pingomatic = sr1_pingomatic.ReadToEnd();
+                                sr1_pingomatic.ReadToEnd();
                                 sr1_pingomatic.Close();
                             }
                             else
                             {
                                 Stream stream11 = wc1.OpenRead(blogger_ping.ChildNodes[cntt].InnerText);
                                 StreamReader sr11 = new StreamReader(stream11);
-                                String Str11 = sr11.ReadToEnd();
+                                sr11.ReadToEnd();
                                 sr11.Close();
                             }
                         }
@@ -1340,7 +1315,6 @@ namespace Blogging_Interface
                                 {
                                     try
                                     {
-                                        MIL.Html.HtmlElement parent = rootNode.Parent;
                                         string matchedStr = System.Web.HttpUtility.HtmlDecode(rootNode.HTML).Replace("\\", "/");
                                         matchedStr = matchedStr.Replace("/n", "");
                                         matchedStr = matchedStr.Replace("/r", "");
@@ -1349,9 +1323,8 @@ namespace Blogging_Interface
                                         if (matchedStr.Trim().Length > 40)
                                             al.Add(matchedStr.Trim());
                                     }
-                                    catch (Exception Ex)
+                                    catch (Exception)
                                     {
-                                        string message = Ex.Message;
                                     }
                                 }
                                 if (al.Count > 0)
@@ -1359,7 +1332,6 @@ namespace Blogging_Interface
                                     Random r = new Random();
                                     varRandom = r.Next(0, al.Count);
                                     PostBody = al[varRandom].ToString();
-                                    int vartemp = varRandom;
                                     if (PostBody.Trim().Length < 400)
                                     {
 
@@ -1368,8 +1340,7 @@ namespace Blogging_Interface
                                             for (int i1 = 0; i1 <= al.Count - 1; i1++)
                                             {
                                                 varRandom = r.Next(0, al.Count);
-                                                vartemp = varRandom;
-                                                PostBody = PostBody + " " + al[vartemp];
+                                                PostBody = PostBody + " " + al[varRandom];
                                                 if (PostBody.Length >= 400)
                                                     i1 = al.Count;
                                             }
@@ -1408,15 +1379,11 @@ namespace Blogging_Interface
                             string parameters = "log=" + System.Web.HttpUtility.UrlEncode(wordpressusername.InnerText)
                              + "&pwd=" + System.Web.HttpUtility.UrlEncode(frm_login.unprotect_password(wordpresspwd.InnerText)) + "&submit=Login+%C2%BB&redirect_to=wp-admin%2F";
                             request.Method = "POST";
-                            if ((((XmlNode)(root.ChildNodes[8].ChildNodes[0].Attributes["Value"])).Value as string) == "check")
+                            if (root.ChildNodes[8].ChildNodes[0].Attributes["Value"].Value == "check")
                             {
-                                WebProxy proxyObject = new WebProxy();
-                                proxyObject = (System.Net.WebProxy)(request.Proxy);
+                                WebProxy proxyObject = (WebProxy)request.Proxy;
 
-                                string Pxy = _xmlProxy + ":" + _xmlPort;
-                                Pxy = "http://" + Pxy;
-                                Uri webProxyUri = new Uri(Pxy);
-                                proxyObject.Address = webProxyUri;
+                                proxyObject.Address = new Uri("http://" + _xmlProxy + ":" + _xmlPort);
                                 request.Proxy = proxyObject;
                             }
                             byte[] data = System.Text.
@@ -1429,9 +1396,8 @@ namespace Blogging_Interface
                             response1.Cookies = request.CookieContainer.GetCookies(request.RequestUri);
                             Cookies.Add(response1.Cookies);
 
-                            System.Text.Encoding enc = System.Text.Encoding.UTF8;
-                            StreamReader sr1 = new StreamReader(response1.GetResponseStream(), enc, true);
-                            string resp = sr1.ReadToEnd();
+                            StreamReader sr1 = new StreamReader(response1.GetResponseStream(), System.Text.Encoding.UTF8, true);
+                            sr1.ReadToEnd();
                             response1.Close();
                             sr1.Close();
 
@@ -1454,25 +1420,24 @@ namespace Blogging_Interface
                                 request.Referer = wordpressurl.InnerText;
                                 request.CookieContainer = cookieContainer;
 
-                                DateTime now = DateTime.Now;
                                 if (body.InnerText == "description")
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
-                           "&post_category%5B%5D=1&content=" + postDescription + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = "user_ID=1&action=post&post_title=" + postTitle +
+                           "&post_category%5B%5D=1&content=" + postDescription + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php";
 
                                 }
                                 else if (body.InnerText == "randomtext")
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
-                        "&post_category%5B%5D=1&content=" + postRandomText + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = "user_ID=1&action=post&post_title=" + postTitle +
+                        "&post_category%5B%5D=1&content=" + postRandomText + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php";
 
 
 
                                 }
                                 else
                                 {
-                                    parameters = string.Format("user_ID=1&action=post&post_title=" + postTitle +
-                           "&post_category%5B%5D=1&content=" + postTag + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php");
+                                    parameters = "user_ID=1&action=post&post_title=" + postTitle +
+                           "&post_category%5B%5D=1&content=" + postTag + "&post_pingback=1&trackback_url=&publish=Publish&referredby=http%253A%252F%252Fmysite.example%252Fblog%252Fwp-admin%252Fedit.php";
 
 
 
@@ -1487,9 +1452,8 @@ namespace Blogging_Interface
                                 response1 = (HttpWebResponse)request.GetResponse();
                                 response1.Cookies = request.CookieContainer.GetCookies(request.RequestUri);
                                 Cookies.Add(response1.Cookies);
-                                enc = System.Text.Encoding.UTF8;
-                                sr1 = new StreamReader(response1.GetResponseStream(), enc, true);
-                                resp = sr1.ReadToEnd();
+                                sr1 = new StreamReader(response1.GetResponseStream(), System.Text.Encoding.UTF8, true);
+                                sr1.ReadToEnd();
                                 response1.Close();
                                 sr1.Close();
                                 Invoke((MethodInvoker)delegate
@@ -1530,7 +1494,7 @@ namespace Blogging_Interface
                         {
                             Stream stream1 = wc.OpenRead(wordpress_ping.ChildNodes[cntt].InnerText);
                             StreamReader sr1 = new StreamReader(stream1);
-                            String Str1 = sr1.ReadToEnd();
+                            sr1.ReadToEnd();
                             sr1.Close();
                         }
                         Invoke((MethodInvoker)delegate { listView1.Items[currentpointer - 1].SubItems[3].Text = "Pinged"; });
@@ -1658,7 +1622,7 @@ namespace Blogging_Interface
         //
         private void downFileWebClient()
         {
-            string firstURI = (((System.String)txtbox_add.Text)).Trim();
+            string firstURI = txtbox_add.Text.Trim();
             if (firstURI.EndsWith("/"))
                 urlfilter = firstURI.Remove((firstURI.Length - 1), 1);
             else
@@ -1702,11 +1666,10 @@ namespace Blogging_Interface
                     try
                     {
 
-                        tempLink = (URLParsing((((System.Text.RegularExpressions.Capture)matchesLink.Groups["href"]).Value).Trim(), (((System.String)trimStr)).Trim()));
+                        tempLink = URLParsing(matchesLink.Groups["href"].Value.Trim(), trimStr.Trim());
                         tempLink = CheckWWW(tempLink);
                         System.Diagnostics.Debug.WriteLine(tempLink);
-                        string localDomain = "";
-                        localDomain = OriginalURL(tempLink);
+                        string localDomain = OriginalURL(tempLink);
                         //ADD LINK TO THE ARARY LIST BUT CHECK THAT IT HAS NOT BEEN ADDED
                         if ((linkAry.Contains(tempLink)) == false)
                         {
@@ -1741,8 +1704,7 @@ namespace Blogging_Interface
         string OriginalURL(string tempURLs)
         {
             string originalURL = "";
-            int z = 0;
-            z = tempURLs.IndexOf("/", 8);
+            int z = tempURLs.IndexOf("/", 8);
             if (z > 0)
             {
                 originalURL = tempURLs.Substring(0, z);
@@ -1819,7 +1781,7 @@ namespace Blogging_Interface
                             if (ix1 > 8)
                                 localFileName = localFileName.Remove(ix1, (localFileName.Length - ix1));
 
-                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim().ToString();
+                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim();
                             return retStr;
                         }
                         else if (urlMain.StartsWith(@"../../"))
@@ -1835,7 +1797,7 @@ namespace Blogging_Interface
                             if (ix1 > 8)
                                 localFileName = localFileName.Remove(ix1, (localFileName.Length - ix1));
 
-                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim().ToString();
+                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim();
                             return retStr;
                         }
                         else if (urlMain.StartsWith(@"../"))
@@ -1848,7 +1810,7 @@ namespace Blogging_Interface
                             if (ix1 > 8)
                                 localFileName = localFileName.Remove(ix1, (localFileName.Length - ix1));
 
-                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim().ToString();
+                            retStr = localFileName + "/" + urlMain.Replace(@"../", "").Trim();
                             return retStr;
                         }
                         else if (urlMain.StartsWith(@"./"))
@@ -1871,7 +1833,7 @@ namespace Blogging_Interface
         {
             try
             {
-                strURL = ((System.String)strURL).Replace("http://", "");
+                strURL = strURL.Replace("http://", "");
                 if (strURL.StartsWith("www."))
                     strURL = "http://" + strURL;
                 else
@@ -1951,18 +1913,17 @@ namespace Blogging_Interface
                 {
                     if (flg_stop == 1)
                         Thread.CurrentThread.Abort();
-                    System.Diagnostics.Debug.WriteLine(((System.Text.RegularExpressions.Capture)matchesLink.Groups["href"]).Value.Trim() + ": URLS : " + baseRoot);
-                    tempLink = (URLParsing((((System.Text.RegularExpressions.Capture)matchesLink.Groups["href"]).Value).Trim(), (((System.String)baseRoot)).Trim()));
+                    System.Diagnostics.Debug.WriteLine(matchesLink.Groups["href"].Value.Trim() + ": URLS : " + baseRoot);
+                    tempLink = URLParsing(matchesLink.Groups["href"].Value.Trim(), baseRoot.Trim());
                     tempLink = tempLink.Replace("http://", "");
                     int ind = tempLink.IndexOf("//");
                     if (ind > 0)
                         tempLink = tempLink.Replace("//", "/");
                     tempLink = CheckWWW(tempLink);
-                    string localDomain = "";
-                    localDomain = OriginalURL(tempLink);
+                    string localDomain = OriginalURL(tempLink);
                     //ADD LINK TO THE ARARY LIST BUT CHECK THAT IT HAS NOT BEEN ADDED
                     lock (linkAry)
-                    if ((linkAry.Contains((string)tempLink)) == false)
+                    if ((linkAry.Contains(tempLink)) == false)
                     {
                         if (string.Compare(localDomain.Trim(), domainName.Trim(), true) == 0)
                         {
