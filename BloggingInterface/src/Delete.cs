@@ -1,0 +1,185 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.IO;
+
+
+namespace Blogging_Interface
+{
+	public class combovalue
+	{
+		public combovalue()
+		{
+		}
+	}
+
+	/// <summary>
+	/// Summary description for Delete.
+	/// </summary>
+	public class Delete : System.Windows.Forms.Form
+	{
+		public static string flg_openproject;
+		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.Button bttn_open;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.ComboBox cmb_openpro;
+		private System.Windows.Forms.Button button1;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		public Delete()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+			frmMain.openpro=null;
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.button1 = new System.Windows.Forms.Button();
+			this.bttn_open = new System.Windows.Forms.Button();
+			this.label1 = new System.Windows.Forms.Label();
+			this.cmb_openpro = new System.Windows.Forms.ComboBox();
+			this.groupBox1.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Controls.Add(this.button1);
+			this.groupBox1.Controls.Add(this.bttn_open);
+			this.groupBox1.Controls.Add(this.label1);
+			this.groupBox1.Controls.Add(this.cmb_openpro);
+			this.groupBox1.Location = new System.Drawing.Point(8, 8);
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(344, 112);
+			this.groupBox1.TabIndex = 3;
+			this.groupBox1.TabStop = false;
+			// 
+			// button1
+			// 
+			this.button1.Location = new System.Drawing.Point(176, 72);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(64, 24);
+			this.button1.TabIndex = 6;
+			this.button1.Text = "Cancel";
+			this.button1.Click += new System.EventHandler(this.button1_Click);
+			// 
+			// bttn_open
+			// 
+			this.bttn_open.Location = new System.Drawing.Point(104, 72);
+			this.bttn_open.Name = "bttn_open";
+			this.bttn_open.Size = new System.Drawing.Size(64, 24);
+			this.bttn_open.TabIndex = 5;
+			this.bttn_open.Text = "Delete";
+			this.bttn_open.Click += new System.EventHandler(this.bttn_open_Click_1);
+			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(16, 32);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(80, 16);
+			this.label1.TabIndex = 4;
+			this.label1.Text = "Project Name";
+			// 
+			// cmb_openpro
+			// 
+			this.cmb_openpro.Location = new System.Drawing.Point(104, 32);
+			this.cmb_openpro.Name = "cmb_openpro";
+			this.cmb_openpro.Size = new System.Drawing.Size(224, 21);
+			this.cmb_openpro.TabIndex = 3;
+			this.cmb_openpro.Text = "Select the project";
+			// 
+			// Delete
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(360, 133);
+			this.Controls.Add(this.groupBox1);
+			this.Name = "Delete";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Delete  Project";
+			this.Load += new System.EventHandler(this.OpenProject_Load);
+			this.groupBox1.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		private void OpenProject_Load(object sender, System.EventArgs e)
+		{
+			cmb_value();
+		}
+
+		private void cmb_value()
+		{
+			System.Xml.XmlDocument squerdocXML = new System.Xml.XmlDocument();
+			squerdocXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+			System.Xml.XmlNode squernode = squerdocXML.FirstChild;
+			for (int compincre = 0; compincre < squernode.ChildNodes.Count; compincre++)
+			{
+				cmb_openpro.Items.Add(squernode.ChildNodes[compincre].InnerText);
+			}
+		}
+
+		private void bttn_open_Click_1(object sender, System.EventArgs e)
+		{
+			System.IO.FileInfo xmlfile = new System.IO.FileInfo(System.Windows.Forms.Application.StartupPath + "\\" + cmb_openpro.Text + ".xml");
+			System.IO.FileInfo txtfile = new System.IO.FileInfo(System.Windows.Forms.Application.StartupPath + "\\" +cmb_openpro.Text+ ".txt");
+			if (xmlfile.Exists == true)
+			{
+				System.Xml.XmlDocument oXML = new System.Xml.XmlDocument();
+				oXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+				System.Xml.XmlNode oNd = oXML.FirstChild;
+				for (int compincre = 0; compincre < oNd.ChildNodes.Count; compincre++)
+				{
+					if (oNd.ChildNodes[compincre].InnerText.ToUpper() == cmb_openpro.Text.ToUpper())
+					{
+						System.Xml.XmlNode n = oNd.ChildNodes[compincre];
+						System.Xml.XmlNode remve = oNd.RemoveChild(oNd.ChildNodes[compincre]);
+						oXML.Save(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+						xmlfile.Delete();
+						txtfile.Delete();
+						cmb_openpro.Text = "";
+						cmb_openpro.Items.Clear();
+						cmb_value();
+					}
+				}
+			}
+			else
+			{
+				System.Windows.Forms.MessageBox.Show("File not present");
+			}
+
+		}
+
+		private void button1_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+	}
+}
