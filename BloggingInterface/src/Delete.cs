@@ -137,12 +137,12 @@ namespace Blogging_Interface
 
 		private void cmb_value()
 		{
-			System.Xml.XmlDocument squerdocXML = new System.Xml.XmlDocument();
-			squerdocXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
-			System.Xml.XmlNode squernode = squerdocXML.FirstChild;
-			for (int compincre = 0; compincre < squernode.ChildNodes.Count; compincre++)
+			System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
+			xmldoc.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+			System.Xml.XmlNode pdetails = xmldoc.FirstChild;
+			for (int cnt = 0; cnt < pdetails.ChildNodes.Count; cnt++)
 			{
-				cmb_openpro.Items.Add(squernode.ChildNodes[compincre].InnerText);
+				cmb_openpro.Items.Add(pdetails.ChildNodes[cnt].InnerText);
 			}
 		}
 
@@ -155,12 +155,11 @@ namespace Blogging_Interface
 				System.Xml.XmlDocument oXML = new System.Xml.XmlDocument();
 				oXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
 				System.Xml.XmlNode oNd = oXML.FirstChild;
-				for (int compincre = 0; compincre < oNd.ChildNodes.Count; compincre++)
+				for (int cnt = 0; cnt < oNd.ChildNodes.Count; cnt++)
 				{
-					if (oNd.ChildNodes[compincre].InnerText.ToUpper() == cmb_openpro.Text.ToUpper())
+					if (oNd.ChildNodes[cnt].InnerText.ToUpper() == cmb_openpro.Text.ToUpper())
 					{
-						System.Xml.XmlNode n = oNd.ChildNodes[compincre];
-						System.Xml.XmlNode remve = oNd.RemoveChild(oNd.ChildNodes[compincre]);
+						oNd.RemoveChild(oNd.ChildNodes[cnt]);
 						oXML.Save(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
 						xmlfile.Delete();
 						txtfile.Delete();

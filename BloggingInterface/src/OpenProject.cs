@@ -109,12 +109,12 @@ namespace Blogging_Interface
 
 		private void OpenProject_Load(object sender, System.EventArgs e)
 		{
-			System.Xml.XmlDocument squerdocXML = new System.Xml.XmlDocument();
-			squerdocXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
-			System.Xml.XmlNode squernode = squerdocXML.FirstChild;
-			for (int compincre = 0; compincre < squernode.ChildNodes.Count; compincre++)
+			System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
+			xmldoc.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+			System.Xml.XmlNode pdetails = xmldoc.FirstChild;
+			for (int cnt = 0; cnt < pdetails.ChildNodes.Count; cnt++)
 			{
-				cmb_openpro.Items.Add(squernode.ChildNodes[compincre].InnerText);
+				cmb_openpro.Items.Add(pdetails.ChildNodes[cnt].InnerText);
 			}
 		}
 

@@ -480,12 +480,12 @@ namespace Blogging_Interface
 
 		private void cmb_value()
 		{
-			System.Xml.XmlDocument squerdocXML = new System.Xml.XmlDocument();
-			squerdocXML.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
-			System.Xml.XmlNode squernode = squerdocXML.FirstChild;
-			for (int compincre = 0; compincre < squernode.ChildNodes.Count; compincre++)
+			System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
+			xmldoc.Load(System.Windows.Forms.Application.StartupPath + "\\ProjectStart.xml");
+			System.Xml.XmlNode pdetails = xmldoc.FirstChild;
+			for (int cnt = 0; cnt < pdetails.ChildNodes.Count; cnt++)
 			{
-				cmb_accountsetting.Items.Add(squernode.ChildNodes[compincre].InnerText);
+				cmb_accountsetting.Items.Add(pdetails.ChildNodes[cnt].InnerText);
 			}
 		}
 
