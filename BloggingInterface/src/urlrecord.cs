@@ -49,7 +49,7 @@ namespace Blogging_Interface
         Thread thrPress;
         Thread bttnstart_thread;
         int currentpointer;
-        int testVar = 0;
+        int crawledPages = 0;
         public ListView listView1;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
@@ -620,9 +620,9 @@ namespace Blogging_Interface
             if (radio_txtfile.Checked && txtbox_txtfile.Text.Length <= 0)
                 return;
             flgCnt = 1;
-            if (testVar > 0)
+            if (crawledPages > 0)
             {
-                testVar = 0;
+                crawledPages = 0;
                
                 label2.Text = "0";
             }
@@ -853,7 +853,7 @@ namespace Blogging_Interface
 
                 for (int cnt = 0; cnt < System.Convert.ToInt16(noofpage.InnerText); cnt++)
                 {
-                    #region: Happy Page Code :
+                    #region: Posting one page :
                     try
                     {
 
@@ -1146,7 +1146,7 @@ namespace Blogging_Interface
                     }
                     #endregion
                 }
-                #region: Page Fetching and Replacinf for for pinging:
+                #region: Pinging :
                 if (currentpointer - 1 < listView1.Items.Count)
                 {
                     try
@@ -1250,7 +1250,7 @@ namespace Blogging_Interface
 
                 for (int cnt = 0; cnt < System.Convert.ToInt16(noofpage.InnerText); cnt++)
                 {
-                    #region : Happy Page Code :
+                    #region : Posting one page :
                     try
                     {
                         if (currentpointer >= listView1.Items.Count)
@@ -1483,7 +1483,7 @@ namespace Blogging_Interface
                     #endregion
                 }
 
-                #region: Page Fetching and Replacinf for for pinging:
+                #region: Pinging :
                 if (currentpointer - 1 < listView1.Items.Count)
                 {
                     try
@@ -1646,7 +1646,7 @@ namespace Blogging_Interface
             try
             {
 
-                #region: NEW DOMAIn OPERATION :
+                #region: Reading the start page :
                 WebClient wc = new WebClient();
                 Stream stream = wc.OpenRead(trimStr);
                 StreamReader sr = new StreamReader(stream);
@@ -1898,7 +1898,7 @@ namespace Blogging_Interface
                 content = System.Web.HttpUtility.HtmlDecode(content);
                 sr.Close();
                 response.Close();
-                System.Diagnostics.Debug.WriteLine(baseRoot + " :" + testVar);
+                System.Diagnostics.Debug.WriteLine(baseRoot + " :" + crawledPages);
 
                 // now do the next part..
                 // that is extracting of linksin page:
@@ -1955,10 +1955,10 @@ namespace Blogging_Interface
         {
             if(flgCnt!=0)
             {
-                testVar++;
+                crawledPages++;
             }
             label2.Text = "0";
-            label2.Text = testVar.ToString();
+            label2.Text = crawledPages.ToString();
 
             Interlocked.Decrement(ref currentlyThreads);
             if ((linkAry.Count > counterOfAryLinkIndex) && (flgLink == true) && (currentlyThreads < 3))
