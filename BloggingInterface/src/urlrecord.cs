@@ -964,7 +964,7 @@ namespace Blogging_Interface
                             Console.WriteLine("PARA EX :"+Ex.Message);
                         }
                         Thread.Sleep(4000);
-                        //ORIGINAL POSTING!!!
+                        // Log in
                         string httpUrl = "https://www.blogger.com/login.do";
 
 
@@ -1003,7 +1003,6 @@ namespace Blogging_Interface
                         response1.Close();
                         sr1.Close();
                         Thread.Sleep(4000);
-                        //! Posting start!
                         // Form-encoded, so that an ampersand or a brace of the page stays in its field.
                         string postTitle = System.Web.HttpUtility.UrlEncode(anchortxt);
                         string postDescription = System.Web.HttpUtility.UrlEncode(description);
@@ -1366,7 +1365,7 @@ namespace Blogging_Interface
                                 System.Console.WriteLine("DOC EX:"+Ex.Message);
                             }
                             Thread.Sleep(2000);
-                            //ORIGINAL POSTING!!!
+                            // Log in
                             string httpUrl = wordpressurl.InnerText + "wp-login.php";
                             HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(httpUrl);
                             request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; en-US; rv:1.7) Gecko/20040707 Firefox/0.9.2";
@@ -1400,8 +1399,6 @@ namespace Blogging_Interface
                             sr1.ReadToEnd();
                             response1.Close();
                             sr1.Close();
-
-                            //START OF POSTING.
 
                             // Form-encoded, so that a brace of the page stays in its field.
                             string postTitle = System.Web.HttpUtility.UrlEncode(title);
@@ -1488,7 +1485,6 @@ namespace Blogging_Interface
                 {
                     try
                     {
-                        //here pinging code go.
                         WebClient wc = new WebClient();
                         for (int cntt = 0; cntt <= wordpress_ping.ChildNodes.Count - 1; cntt++)
                         {
@@ -2060,10 +2056,10 @@ namespace Blogging_Interface
         private void timer2_Tick(object sender, System.EventArgs e)
         {
             if (tmr == 0)
-            {	if (progressBar1.Value >= 100)
+            {	if (progressBar1.Value >= progressBar1.Maximum)
                     progressBar1.Value = 0;
                 lbl_message.Text = "Posting and Pinging untill all pages are done.";
-                     progressBar1.Value += 10;
+                     progressBar1.Value += progressBar1.Step;
                      progressBar1.Enabled = true;
                      progressBar1.Show();
                
@@ -2077,9 +2073,9 @@ namespace Blogging_Interface
             {
               
                 
-               	if (progressBar1.Value >= 100)
+               	if (progressBar1.Value >= progressBar1.Maximum)
                     progressBar1.Value = 0;
-                    progressBar1.Value += 10;
+                    progressBar1.Value += progressBar1.Step;
                      progressBar1.Enabled = true;
                      progressBar1.Show();
             }
